@@ -1,0 +1,2 @@
+<%-- Sign-in stand-in --%>
+<% Session["userid"] = Request["UserID"]; %>
