@@ -1,4 +1,4 @@
-// Stand-ins for DevExpress's ASPxGridView (on ASP.NET's GridView) and SQL Server (on SQLite).
+// Stand-ins for DevExpress's grid and SQL Server (on SQLite).
 using System;
 using System.Collections.Specialized;
 using System.Data;
@@ -51,9 +51,9 @@ namespace DevExpress.Web.ASPxGridView
 		{
 			EditIndex = -1;
 		}
-		public object GetRowValues(int visibleIndex, string fieldName)
+		public object GetRowValues(int intIndex, string strField)
 		{
-			return ((DataTable)DataSource).Rows[visibleIndex][fieldName];
+			return ((DataTable)DataSource).Rows[intIndex][strField];
 		}
 		protected override void OnRowDeleting(GridViewDeleteEventArgs e)
 		{

@@ -1,5 +1,4 @@
 #!/bin/bash
-# The batch page's jobs, over HTTP on a fresh site.
 cd "$(dirname "$0")/../src/OMS"
 J=$(mktemp) B=GenericRoutines/Batch/B1 D=App_Data/OMS.db n=0
 rm -f $D; touch $B; ../../run.sh &>/dev/null &

@@ -32,9 +32,14 @@ namespace BusinessLogicLayer
 			DbCommand oCommand = oConnection.CreateCommand();
 			oCommand.CommandText = "Update " + strTable + " Set " + strFieldValues + " Where " + strCondition;
 			oConnection.Open();
-			int intRows = oCommand.ExecuteNonQuery();
-			oConnection.Close();
-			return intRows;
+			try
+			{
+				return oCommand.ExecuteNonQuery();
+			}
+			finally
+			{
+				oConnection.Close();
+			}
 		}
 	}
 
@@ -61,7 +66,7 @@ namespace BusinessLogicLayer
 			string strText = blnHeader ? string.Join(strSeparator, dt.Columns.Cast<DataColumn>()) + "\r\n" : "";
 			foreach (DataRow dr in dt.Rows)
 			{
-				strText += string.Join(strSeparator, dr.ItemArray) + "\r\n";
+				strText += string.Join(strSeparator, dr.ItemArray.Select(o => o.ToString()).Select(s => s.IndexOfAny(new char[] { '"', '\r', '\n', strSeparator[0] }) < 0 ? s : '"' + s.Replace("\"", "\"\"") + '"')) + "\r\n";
 			}
 			File.WriteAllText(strPath, strText);
 			return true;

@@ -1,10 +1,10 @@
 Create Table tbl_master_user
 (
-	User_Id int, User_Name varchar(50), User_LoginId varchar(50)
+	User_Id int, User_Name text, User_LoginId text
 );
 Create Table Trans_Exportfiles
 (
-	ExportFiles_ID int, Exportfiles_Segment varchar(50), ExportFiles_Type varchar(50), ExportFiles_Name varchar(50),
-	ExportFiles_BatchNumber varchar(50), ExportFiles_Path varchar(250), ExportFiles_CreateUser int, ExportFiles_CreateDateTime datetime,
-	ExportFiles_BatchStatus char(1), ExportFiles_ModifyUser int, ExportFiles_ModifyDateTime datetime
+	ExportFiles_ID int, Exportfiles_Segment text, ExportFiles_Type text, ExportFiles_Name text,
+	ExportFiles_BatchNumber text, ExportFiles_Path text, ExportFiles_CreateUser int, ExportFiles_CreateDateTime datetime,
+	ExportFiles_BatchStatus text, ExportFiles_ModifyUser int, ExportFiles_ModifyDateTime datetime
 );
