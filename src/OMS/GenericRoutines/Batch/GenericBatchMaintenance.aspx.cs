@@ -56,7 +56,6 @@ public partial class GenericRoutines_Batch_GenericBatchMaintenance : System.Web.
     }
     protected void BindGrid(string FileType, string SqlWhere)
     {
-        dtFetch = new DataTable();
         dtFetch = oGenericMethod.GetDataTable(@"Select ExportFiles_ID,Exportfiles_Segment,ExportFiles_Type,ExportFiles_Name,
                                 ExportFiles_BatchNumber,ExportFiles_Path,
                                 (Select Ltrim(Rtrim(User_Name))+'[ '+Ltrim(Rtrim(User_LoginId))+' ]' from tbl_master_user 
