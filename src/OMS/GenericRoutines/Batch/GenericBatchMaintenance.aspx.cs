@@ -87,7 +87,7 @@ public partial class GenericRoutines_Batch_GenericBatchMaintenance : System.Web.
         oGenericMethod = new GenericMethod();
         if (HttpContext.Current.Session["userid"] == null)
         {
-            Page.ClientScript.RegisterStartupScript(this.GetType(), "SighOff", "<script>SignOff();</script>");
+            Page.ClientScript.RegisterStartupScript(this.GetType(), "SignOff", "<script>SignOff();</script>");
         }
         Page.ClientScript.RegisterStartupScript(this.GetType(), "PageLoad", "<script>Page_Load();</script>");
         #endregion
