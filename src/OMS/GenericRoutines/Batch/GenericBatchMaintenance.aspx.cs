@@ -98,8 +98,8 @@ public partial class GenericRoutines_Batch_GenericBatchMaintenance : System.Web.
     protected void gridBatch_RowDeleting(object sender, DevExpress.Web.Data.ASPxDataDeletingEventArgs e)
     {
         string keyValue = "Exportfiles_Id=" + e.Keys["ExportFiles_ID"].ToString();
-        string strReason = "ExportFiles_BatchStatus='C',ExportFiles_ModifyUser=" + Session["UserID"] + ",ExportFiles_ModifyDateTime='" + DateTime.Now + "'";
-        if ((oDBEngine.SetFieldValue("Trans_Exportfiles", strReason, keyValue)) > 0)
+        string strFieldValues = "ExportFiles_BatchStatus='C',ExportFiles_ModifyUser=" + Session["UserID"] + ",ExportFiles_ModifyDateTime='" + DateTime.Now + "'";
+        if ((oDBEngine.SetFieldValue("Trans_Exportfiles", strFieldValues, keyValue)) > 0)
         {           
             oGenericMethod.DeleteExistingFile(e.Values[2].ToString());
         }
